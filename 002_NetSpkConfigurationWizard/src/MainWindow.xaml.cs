@@ -12,6 +12,7 @@ using NetSpk.ConfigurationWizard.User;
 using System.Windows.Input;
 using NetSpk.ConfigurationWizard.Radio;
 using NetSpk.ConfigurationWizard.Finish;
+using NetSpk.ConfigurationWizard.Playlist;
 using NetSpkUtils;
 using System.Windows.Controls.Primitives;
 using NnlibVersionsNs;
@@ -45,6 +46,7 @@ namespace NetSpk.ConfigurationWizard
         DbWpfViewDef m_dbWpfViewDefUser = new DbWpfViewDef("USER_CONFIGURATION", "USER_CONFIGURATION", 0, typeof(UserConfigurationControl), null);
         DbWpfViewDef m_dbWpfViewDefSpeakers = new DbWpfViewDef("SPEAKERS_CONFIGURATION", "SPEAKERS_CONFIGURATION", 0, typeof(SpeakersConfigurationControl), null);
         DbWpfViewDef m_dbWpfViewDefRadios = new DbWpfViewDef("RADIO_CONFIGURATION", "RADIO_CONFIGURATION", 0, typeof(RadioConfigurationControl), null);
+        DbWpfViewDef m_dbWpfViewDefPlaylist = new DbWpfViewDef("PLAYLIST_CONFIGURATION", "PLAYLIST_CONFIGURATION", 0, typeof(PlaylistConfigurationControl), null);
         DbWpfViewDef m_dbWpfViewDefFinish = new DbWpfViewDef("FINISH_CONFIGURATION", "FINISH_CONFIGURATION", 0, typeof(FinishConfigurationControl), null);
         List<DbWpfViewDef> m_views = new List<DbWpfViewDef>();
 
@@ -91,6 +93,7 @@ namespace NetSpk.ConfigurationWizard
             m_views.Add(m_dbWpfViewDefUser);
             m_views.Add(m_dbWpfViewDefSpeakers);
             m_views.Add(m_dbWpfViewDefRadios);
+            m_views.Add(m_dbWpfViewDefPlaylist);
             m_views.Add(m_dbWpfViewDefFinish);
 
             InitializeMainApplicationObject();

@@ -212,6 +212,7 @@ namespace NetSpk.ConfigurationWizard.Radio
             // The static event keeps a reference to this page until DbWpfView_BeforeDispose
             // unsubscribes.
             National.OnLanguageChanged += new National.LanguageChanged(National_OnLanguageChanged);
+            BeforeDispose += DbWpfView_BeforeDispose;
             Localize();
             // Runs before the DataContext is assigned, because SearchRadiosData sends no change
             // notification.

@@ -30,6 +30,7 @@ namespace NetSpk.ConfigurationWizard.Speakers
             Description = "SPEAKER_DESCRIPTION";
 
             National.OnLanguageChanged += National_OnLanguageChanged;
+            BeforeDispose += DbWpfView_BeforeDispose;
             Localize();
 
             DataContext = m_dataContext;
