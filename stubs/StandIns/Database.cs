@@ -1,5 +1,6 @@
 // Stand-in for the maker's audio server: an in-process database of DbDataTables loaded once from NetSpkDatabase.xml beside this assembly; nothing is persisted.
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.IO;
@@ -20,7 +21,7 @@ namespace Wrapper
     public class DbDataTable : DataTable
     {
         internal decimal m_lastId;
-        internal readonly System.Collections.Generic.List<string> m_autoUpdateColumns = new System.Collections.Generic.List<string>();
+        internal readonly List<string> m_autoUpdateColumns = new List<string>();
 
         public DbDataTable(string name) : base(name)
         {

@@ -122,9 +122,11 @@ namespace Wrapper
             get { return m_view.Accessor; }
         }
 
+        /// <summary>
+        /// Nothing to prepare: the database is in memory.
+        /// </summary>
         public void Init()
         {
-            m_dataViews.Clear();
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 // Stand-in for the maker's radio directory client (CommonUtils.Radio): the directory service cannot be reached, so stations come from Radios.opml beside this assembly.
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
@@ -34,6 +35,8 @@ namespace CommonUtils.Radio
 
         public TuneInFilter Filter { get; private set; } = new TuneInFilter();
 
+        List<TuneInRadio> m_stations;
+
         public void GetLocalRadios()
         {
             Show(string.Empty);
@@ -47,17 +50,21 @@ namespace CommonUtils.Radio
             Show(Filter.KeyWordValue ?? string.Empty);
         }
 
+        /// <summary>
+        /// The stations are read from the file once; each search shows new items for the matches.
+        /// </summary>
         void Show(string keyWord)
         {
-            string path = Path.Combine(Path.GetDirectoryName(typeof(TuneInApiHandler).Assembly.Location), FileName);
-            Data.RadioList.Clear();
-            foreach (XElement station in XDocument.Load(path).Descendants("outline").Where(o => (string)o.Attribute("type") == "audio"))
+            if (m_stations == null)
             {
-                string name = (string)station.Attribute("text");
-                if (name.IndexOf(keyWord, StringComparison.OrdinalIgnoreCase) >= 0)
-                {
-                    Data.RadioList.Add(new TuneInRadio { Name = name, Url = (string)station.Attribute("URL") });
-                }
+                string path = Path.Combine(Path.GetDirectoryName(typeof(TuneInApiHandler).Assembly.Location), FileName);
+                m_stations = XDocument.Load(path).Descendants("outline").Where(o => (string)o.Attribute("type") == "audio")
+                    .Select(o => new TuneInRadio { Name = (string)o.Attribute("text"), Url = (string)o.Attribute("URL") }).ToList();
+            }
+            Data.RadioList.Clear();
+            foreach (TuneInRadio station in m_stations.Where(s => s.Name.IndexOf(keyWord, StringComparison.OrdinalIgnoreCase) >= 0))
+            {
+                Data.RadioList.Add(new TuneInRadio { Name = station.Name, Url = station.Url });
             }
         }
     }
