@@ -7,6 +7,7 @@ using NetSpk.ConfigurationWizard.Tables;
 using NetSpkSharedResources;
 using Wrapper;
 using Xunit;
+using static NetSpk.Tests.XmlFunctionsManagerTests;
 
 namespace NetSpk.Tests
 {
@@ -36,11 +37,6 @@ namespace NetSpk.Tests
             DbXmlTask done = null;
             DbXmlExecutor.Execute(function, task => done = task, args);
             return done;
-        }
-
-        static DataRow[] Rows(string table, string column, object value)
-        {
-            return new DbAccessor().GetTable(table).Select().Where(r => Equals(r[column], value)).ToArray();
         }
 
         [Fact]

@@ -13,9 +13,9 @@ namespace NetSpk.Tests
             XmlFunctionsManager.Initialize();
         }
 
-        static DataRow[] Rows(string table, string column, decimal value)
+        internal static DataRow[] Rows(string table, string column, object value)
         {
-            return new DbAccessor().GetTable(table).Select().Where(r => (decimal)r[column] == value).ToArray();
+            return new DbAccessor().GetTable(table).Select().Where(r => Equals(r[column], value)).ToArray();
         }
 
         static decimal NewSession()
