@@ -85,8 +85,16 @@ namespace Wrapper
         {
             if (s_dataSet == null)
             {
-                s_dataSet = Load(Path.Combine(Path.GetDirectoryName(typeof(Database).Assembly.Location), FileName));
+                s_dataSet = Load(Beside(FileName));
             }
+        }
+
+        /// <summary>
+        /// The path of a file that ships beside this assembly.
+        /// </summary>
+        internal static string Beside(string fileName)
+        {
+            return Path.Combine(Path.GetDirectoryName(typeof(Database).Assembly.Location), fileName);
         }
 
         internal static DbDataTable Table(string name)

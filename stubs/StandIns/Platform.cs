@@ -62,7 +62,7 @@ namespace ApplicationStyle
 
         ApplicationStyleFactoryManager()
         {
-            Assembly assembly = Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(typeof(ApplicationStyleFactoryManager).Assembly.Location), StyleAssemblyName));
+            Assembly assembly = Assembly.LoadFrom(Wrapper.Database.Beside(StyleAssemblyName));
             Type type = assembly.GetTypes().First(t => typeof(IApplicationStyle).IsAssignableFrom(t) && !t.IsAbstract);
             Style = (IApplicationStyle)Activator.CreateInstance(type);
         }

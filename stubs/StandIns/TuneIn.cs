@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -57,8 +56,7 @@ namespace CommonUtils.Radio
         {
             if (m_stations == null)
             {
-                string path = Path.Combine(Path.GetDirectoryName(typeof(TuneInApiHandler).Assembly.Location), FileName);
-                m_stations = XDocument.Load(path).Descendants("outline").Where(o => (string)o.Attribute("type") == "audio")
+                m_stations = XDocument.Load(Wrapper.Database.Beside(FileName)).Descendants("outline").Where(o => (string)o.Attribute("type") == "audio")
                     .Select(o => new TuneInRadio { Name = (string)o.Attribute("text"), Url = (string)o.Attribute("URL") }).ToList();
             }
             Data.RadioList.Clear();
