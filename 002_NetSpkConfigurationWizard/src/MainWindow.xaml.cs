@@ -510,7 +510,8 @@ namespace NetSpk.ConfigurationWizard
 
         private void cbNext_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            e.CanExecute = m_viewIndex < m_views.Count - 1;
+            // No page is shown while login is pending or after the error view replaced it.
+            e.CanExecute = m_currentPage != null && m_viewIndex < m_views.Count - 1;
             e.Handled = true;
         }
 

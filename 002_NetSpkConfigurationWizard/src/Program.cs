@@ -72,24 +72,29 @@ namespace NetSpk.ConfigurationWizard
 
             RegistryKey sub = Registry.LocalMachine;
 
-            // Needs write access to HKLM; opening the key without it throws before any value is
-            // removed.
-            using (var rkey = sub.OpenSubKey(key_name, RegistryKeyPermissionCheck.ReadWriteSubTree))
+            // Needs write access to HKLM; without it the entry is left and the wizard starts anyway.
+            try
             {
-
-                var values = rkey.GetValueNames();
-
-                foreach (var val in values)
+                using (var rkey = sub.OpenSubKey(key_name, RegistryKeyPermissionCheck.ReadWriteSubTree))
                 {
-                    var dang = rkey.GetValue(val);
-                    // Only string values are compared; the first match is deleted and the search
-                    // stops, so a duplicate entry would survive.
-                    if(dang != null && dang is string && dang.ToString().Contains(value))
+
+                    var values = rkey.GetValueNames();
+
+                    foreach (var val in values)
                     {
-                        rkey.DeleteValue(val, false);
-                        break;
+                        var dang = rkey.GetValue(val);
+                        // Only string values are compared; the first match is deleted and the search
+                        // stops, so a duplicate entry would survive.
+                        if(dang != null && dang is string && dang.ToString().Contains(value))
+                        {
+                            rkey.DeleteValue(val, false);
+                            break;
+                        }
                     }
                 }
+            }
+            catch (System.Security.SecurityException)
+            {
             }
             
         }

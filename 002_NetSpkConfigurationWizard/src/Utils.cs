@@ -189,9 +189,9 @@ namespace NetSpk.ConfigurationWizard
             {
             }
           }
-          else
+          else if (filledNumbers.IndexOf(1) == -1 && freeNumbers.IndexOf(1) == -1)
           {
-            // A name equal to the prefix alone makes 1 free.
+            // A name equal to the prefix alone makes 1 free, unless 1 is already filled.
             freeNumbers.Add(1);
           }
         }

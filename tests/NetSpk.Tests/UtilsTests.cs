@@ -36,6 +36,7 @@ namespace NetSpk.Tests
         [InlineData(1, "Zone 2", "Zone 3")]
         [InlineData(3, "Zone 1", "Zone 2", "Other 1")]
         [InlineData(1, "Zone")]
+        [InlineData(2, "Zone 1", "Zone")]
         [InlineData(null, "Other 1")]
         public void GetFirstUsableCounteredName_TakesTheLowestFreeNumber(int? expected, params string[] names)
         {

@@ -317,8 +317,8 @@ namespace NetSpk.ConfigurationWizard.Radio
         /// </summary>
         void DeleteRadioDone(DbXmlTask task)
         {
-            DbXmlDataRow deletedRadios = task.GetVar("zombieRadio", false) as DbXmlDataRow;
-            for (int i = 0; i < deletedRadios.Length; i++)
+            DbXmlDataRow deletedRadios = task != null ? task.GetVar("zombieRadio", false) as DbXmlDataRow : null;
+            for (int i = 0; deletedRadios != null && i < deletedRadios.Length; i++)
             {
                 var deletedRadioRow = deletedRadios.GetRow(i);
                 RadioDataContextItem deletedContextRadio = m_radiosDataContext.Radios.FirstOrDefault<RadioDataContextItem>(radioItem => radioItem.RadioEntity.Row == deletedRadioRow); ;

@@ -87,11 +87,12 @@ namespace NetSpk.ConfigurationWizard.User
             string filter = string.Format("{0} = '{1}' AND {2} <> {3}", Tables.NSPK_SRVT_USERS.pName.ColumnName, EscapeFilterValue(username), Tables.NSPK_SRVT_USERS.UserId.ColumnName, userId);
             DataRow[] rows = users.Select(filter);
 
-            // This reads the same users table a second time with the same filter, so rows2 repeats
-            // rows.
-            DbDataTable logins = Accessor.GetTable(Tables.NSPK_SRVT_USERS.TableName);
+            // A login of another user (or one with no user, such as Admin) with that name clashes
+            // too.
+            DbDataTable logins = Accessor.GetTable(Tables.SEC_LOGINS.TableName);
             logins.CaseSensitive = false;
-            DataRow[] rows2 = logins.Select(filter);
+            string filter2 = string.Format("{0} = '{1}' AND {2} <> {3}", Tables.SEC_LOGINS.UserName_Login.ColumnName, EscapeFilterValue(username), Tables.SEC_LOGINS.ParentSid_Id.ColumnName, userId);
+            DataRow[] rows2 = logins.Select(filter2);
 
             return rows.Length > 0 || rows2.Length > 0;
         }
@@ -270,10 +271,11 @@ namespace NetSpk.ConfigurationWizard.User
             {
                 // The deleted id is read back from the task, so the list follows the server result
                 // rather than the current selection.
-                decimal userId = (decimal)task.GetVar("UserId", false);
+                decimal? userId = task.GetVar("UserId", false) as decimal?;
 
                 UserDataContext deletedUser = m_usersDataContext.Users.FirstOrDefault(u => u.UserId == userId);
-                // If no user has that id, Remove receives null and the list is left unchanged.
+                // If no id came back or no user has it, Remove receives null and the list is left
+                // unchanged.
                 m_usersDataContext.Users.Remove(deletedUser);
 
                 UpdateAddUserButtonVisibility();

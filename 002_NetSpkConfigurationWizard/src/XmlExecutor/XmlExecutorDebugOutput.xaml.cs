@@ -42,7 +42,7 @@ namespace NetSpk.ConfigurationWizard.XmlExecutor
         /// </summary>
         private static void viewer_Closed(object sender, EventArgs e)
         {
-            m_DebugOutputWindow.windowsFormsHost1.Child = null;
+            ((XmlExecutorDebugOutput)sender).windowsFormsHost1.Child = null;
         }
     }
 }
