@@ -84,7 +84,6 @@ namespace NetSpk.ConfigurationWizard
 
             Title = CommonUtils.National.GetText("COMMON_APP_NAME") + " " + NnlibVersions.RelVersion;
 
-            var args = Environment.GetCommandLineArgs();
             AppConsts.DbCacheDir = "DatabaseCache";
 
             Main.Init();
@@ -134,7 +133,7 @@ namespace NetSpk.ConfigurationWizard
             // connections with no address or password.
             CreateConnection();
 
-            var device = DeviceStorage.GetDefaultDevice(("Default"), DeviceStorage.GetFirstPossibleDeviceStorage(WrapperMain.m_AppStorage.GetDataPath(), "Device"));
+            var device = DeviceStorage.GetDefaultDevice("Default", DeviceStorage.GetFirstPossibleDeviceStorage(WrapperMain.m_AppStorage.GetDataPath(), "Device"));
             device.m_Connections.Add(m_connection1);
             device.m_Connections.Add(m_connection2);
             m_login.ChosenDevice = device;
@@ -333,10 +332,10 @@ namespace NetSpk.ConfigurationWizard
 
             // The doubled braces survive Format as a literal "{0}" left in the help file name for
             // a later substitution.
-            Program.AppMainWindow.HelpFileName = string.Format(@"{0}Help{{0}}.chm", "NetSpkConfigurationWizard");
-            Program.AppMainWindow.HixFileName = string.Format(@"{0}Hix.xml", "NetSpkConfigurationWizard");
-            Program.AppMainWindow.IniFileName = string.Format(@"{0}.xml", "NetSpkConfigurationWizard");
-            Program.AppMainWindow.LangFileName = string.Format(@"{0}Langs.xml", "NetSpkConfigurationWizard");
+            Program.AppMainWindow.HelpFileName = string.Format(@"{0}Help{{0}}.chm", Program.ApplicationName);
+            Program.AppMainWindow.HixFileName = string.Format(@"{0}Hix.xml", Program.ApplicationName);
+            Program.AppMainWindow.IniFileName = string.Format(@"{0}.xml", Program.ApplicationName);
+            Program.AppMainWindow.LangFileName = string.Format(@"{0}Langs.xml", Program.ApplicationName);
 
             Program.AppMainWindow.ModeChanged += new CommonAppAPI.WPF.AppMainWindow.ModeChangedDel(m_AppMainWindow_ModeChanged);
 

@@ -70,22 +70,22 @@ namespace NetSpk.ConfigurationWizard
             // Quoted path, so only Run entries that launch this exact executable match.
             var value = '"' + Assembly.GetExecutingAssembly().Location + '"';
 
-            RegistryKey sub = Registry.LocalMachine;
+            RegistryKey localMachine = Registry.LocalMachine;
 
             // Needs write access to HKLM; without it the entry is left and the wizard starts anyway.
             try
             {
-                using (var rkey = sub.OpenSubKey(key_name, RegistryKeyPermissionCheck.ReadWriteSubTree))
+                using (var rkey = localMachine.OpenSubKey(key_name, RegistryKeyPermissionCheck.ReadWriteSubTree))
                 {
 
                     var values = rkey.GetValueNames();
 
                     foreach (var val in values)
                     {
-                        var dang = rkey.GetValue(val);
+                        var command = rkey.GetValue(val);
                         // Only string values are compared; the first match is deleted and the search
                         // stops, so a duplicate entry would survive.
-                        if(dang != null && dang is string && dang.ToString().Contains(value))
+                        if(command != null && command is string && command.ToString().Contains(value))
                         {
                             rkey.DeleteValue(val, false);
                             break;
@@ -108,12 +108,12 @@ namespace NetSpk.ConfigurationWizard
             try
             {
                 bool alreadyConfigured = true;
-                RegistryKey sub = Registry.LocalMachine;
-                RegistryKey rkey = sub.OpenSubKey(AlreadyConfiguredRegistryPath, RegistryKeyPermissionCheck.ReadWriteSubTree);
+                RegistryKey localMachine = Registry.LocalMachine;
+                RegistryKey rkey = localMachine.OpenSubKey(AlreadyConfiguredRegistryPath, RegistryKeyPermissionCheck.ReadWriteSubTree);
 
                 if(rkey == null)
                 {
-                    rkey = sub.CreateSubKey(AlreadyConfiguredRegistryPath, RegistryKeyPermissionCheck.ReadWriteSubTree);
+                    rkey = localMachine.CreateSubKey(AlreadyConfiguredRegistryPath, RegistryKeyPermissionCheck.ReadWriteSubTree);
                 }
 
                 object value = rkey.GetValue(AlreadyConfiguredRegistryValue);

@@ -79,7 +79,7 @@ namespace NetSpk.ConfigurationWizard
                 }
                 // The first and last characters are dropped without checking they are brackets, so
                 // "(3)" yields "3".
-                suff = suff.Substring(1, suff.Length - 2); // stip brackets
+                suff = suff.Substring(1, suff.Length - 2); // strip brackets
                 int index = -1;
                 // Suffixes that do not parse are ignored; duplicates collapse into one key.
                 if(int.TryParse(suff, out index))
@@ -91,17 +91,13 @@ namespace NetSpk.ConfigurationWizard
             // Numbering starts at 1. With names "Zone (1)" and "Zone (3)" and count 2, the result
             // is "Zone (2)" and "Zone (4)".
             int pos = 1;
-            int index2; // == pos    
             // The loop ends only after count free numbers are found, so the array is always full
             // when table is non-null.
-            for(int count2 = 0; count2 < count; pos++ )
+            for(int found = 0; found < count; pos++ )
             {
-              if(names.TryGetValue(pos, out index2))
+              if(!names.ContainsKey(pos))
               {
-              }
-              else
-              {
-                retVal[count2++] = prefix + " (" + pos.ToString() + ")";
+                retVal[found++] = prefix + " (" + pos.ToString() + ")";
               }
             }
           }

@@ -157,7 +157,7 @@ namespace ElbeTra {
                         SERVICE_NO_CHANGE,
                         null,
                         null,
-                        (IntPtr)0,
+                        IntPtr.Zero,
                         null,
                         null,
                         null,

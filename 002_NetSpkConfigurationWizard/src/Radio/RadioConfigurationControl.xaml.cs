@@ -46,7 +46,7 @@ namespace NetSpk.ConfigurationWizard.Radio
             string select = string.Format("{0} = '{1}' AND {2} <> {3}", 
                                             NET_MEDIA_RADIO.Key_Name.ColumnName, name.Replace("'", "''"),
                                             NET_MEDIA_RADIO.Id.ColumnName, this.RadioEntity.Id);
-            DataRow[] existingName = tbl.Select(select); ;
+            DataRow[] existingName = tbl.Select(select);
             if (existingName.Length > 0)
             {
 
@@ -92,7 +92,7 @@ namespace NetSpk.ConfigurationWizard.Radio
             get { return m_delay; }
             set
             {
-                m_radioEntity.Delay = (decimal)(m_delay = value);
+                m_radioEntity.Delay = m_delay = value;
                 OnPropertyChanged("Delay");
             }
         }
@@ -321,7 +321,7 @@ namespace NetSpk.ConfigurationWizard.Radio
             for (int i = 0; deletedRadios != null && i < deletedRadios.Length; i++)
             {
                 var deletedRadioRow = deletedRadios.GetRow(i);
-                RadioDataContextItem deletedContextRadio = m_radiosDataContext.Radios.FirstOrDefault<RadioDataContextItem>(radioItem => radioItem.RadioEntity.Row == deletedRadioRow); ;
+                RadioDataContextItem deletedContextRadio = m_radiosDataContext.Radios.FirstOrDefault(radioItem => radioItem.RadioEntity.Row == deletedRadioRow);
                 if (deletedContextRadio != null)
                 {
                     m_radiosDataContext.Radios.Remove(deletedContextRadio);
@@ -407,7 +407,7 @@ namespace NetSpk.ConfigurationWizard.Radio
         /// and "Jazz " both pass. The empty-name check runs last, so its message replaces a
         /// duplicate message.
         /// </summary>
-        WizardPageValidationEventArgs CheckRadioNamesAgainstDatabase(WizardPageValidationEventArgs e)
+        WizardPageValidationEventArgs CheckRadioNames(WizardPageValidationEventArgs e)
         {
             foreach (var radioData in m_radiosDataContext.Radios)
             {
@@ -434,16 +434,15 @@ namespace NetSpk.ConfigurationWizard.Radio
         {
             if (e.IsValid)
             {
-                var iEnum_emptyUrlRadios = from r in m_radiosDataContext.Radios
+                var emptyUrlRadios = from r in m_radiosDataContext.Radios
                                               where r.Url.Trim() == ""
                                               select r.RadioName;
-                var iEnum_TestIfEmpty = iEnum_emptyUrlRadios;
-                if (iEnum_TestIfEmpty.Count() > 0)
+                if (emptyUrlRadios.Count() > 0)
                 {
-                    string s_malFormedUrlRadiosString = String.Join(Environment.NewLine, iEnum_emptyUrlRadios);
+                    string emptyUrlRadioNames = String.Join(Environment.NewLine, emptyUrlRadios);
                     e.IsValid = false;
                     e.ValidationRequired = false;
-                    e.ErrorMessage = string.Format("{0}\n{1}", National.GetText("RADIO_URL_EMPTY"), s_malFormedUrlRadiosString);
+                    e.ErrorMessage = string.Format("{0}\n{1}", National.GetText("RADIO_URL_EMPTY"), emptyUrlRadioNames);
                 }
             }
 
@@ -471,7 +470,7 @@ namespace NetSpk.ConfigurationWizard.Radio
         public override void ValidateAndDo(WizardPageValidationEventArgs e)
         {
             base.ValidateAndDo(e);
-            if ( ! CheckRadioNamesAgainstDatabase(e).IsValid )
+            if ( ! CheckRadioNames(e).IsValid )
             {
                 return;
             }

@@ -141,7 +141,7 @@ namespace NetSpk.ConfigurationWizard.Speakers
         {
             RadButton btn = sender as RadButton;
             GridViewRow row = btn.ParentOfType<GridViewRow>();
-            SpeakerDataContext speaker = (row as RadRowItem).Item as SpeakerDataContext;
+            SpeakerDataContext speaker = row.Item as SpeakerDataContext;
 
             // Blinking happens only by setting a flag on the entity; nothing here saves it.
             speaker.SpeakerEntity.Flags_BLINK_REQ = true;

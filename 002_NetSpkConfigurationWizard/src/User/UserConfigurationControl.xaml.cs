@@ -115,7 +115,7 @@ namespace NetSpk.ConfigurationWizard.User
 
                 // True only when the dialog was confirmed; cancelling leaves the password
                 // unchanged.
-                if (ret.GetValueOrDefault() && ret.HasValue)
+                if (ret == true)
                 {
                     // Replaces the stored value; saving is left to the page's validation step.
                     dataContext.PasswordEntity.Text = new DbSecuredColumn(window.Password1);

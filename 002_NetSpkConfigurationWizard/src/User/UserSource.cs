@@ -121,21 +121,20 @@ namespace NetSpk.ConfigurationWizard.User
         {
             // The created row comes back in the task variable "newUsr"; a missing or wrong-typed
             // value is reported as a create error.
-            Object o = task.GetVar("newUsr", true);
-            DbXmlDataRow dataRow = o as DbXmlDataRow;
+            DbXmlDataRow dataRow = task.GetVar("newUsr", true) as DbXmlDataRow;
             if (dataRow != null)
             {
-                NSPK_SRVT_USERS_Entity NewUser = new NSPK_SRVT_USERS_Entity(dataRow.GetRow(0));
+                NSPK_SRVT_USERS_Entity newUser = new NSPK_SRVT_USERS_Entity(dataRow.GetRow(0));
 
                 SEC_PASSWORDS_Entity password;
                 SEC_LOGINS_Entity login;
-                GetPassword(NewUser.UserId, out password, out login);
+                GetPassword(newUser.UserId, out password, out login);
 
                 UserDataContext userData = new UserDataContext()
                 {
-                    UserId = NewUser.UserId,
-                    Username = NewUser.Name,
-                    UserEntity = NewUser,
+                    UserId = newUser.UserId,
+                    Username = newUser.Name,
+                    UserEntity = newUser,
                     PasswordEntity = password,
                     LoginEntity = login
                 };
@@ -153,18 +152,14 @@ namespace NetSpk.ConfigurationWizard.User
         private WizardPageValidationEventArgs ValidateUsernamesAgainstDatabase(WizardPageValidationEventArgs e)
         {
             // Stops at the first clash and leaves that name in the error message.
-            bool userExist;
             foreach (UserDataContext userData in m_usersDataContext.Users)
             {
                 //Kontrola proti systemu
-                userExist = CheckUsername(userData.Username, userData.UserId);
+                if (CheckUsername(userData.Username, userData.UserId))
                 {
-                    if (userExist)
-                    {
-                        e.ErrorMessage = string.Format(National.GetText("USER_ALREADY_EXISTS"), userData.Username);
-                        e.IsValid = false;
-                        break;
-                    }
+                    e.ErrorMessage = string.Format(National.GetText("USER_ALREADY_EXISTS"), userData.Username);
+                    e.IsValid = false;
+                    break;
                 }
             }
             return e;
