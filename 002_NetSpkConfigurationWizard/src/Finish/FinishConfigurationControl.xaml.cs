@@ -53,7 +53,7 @@ namespace NetSpk.ConfigurationWizard.Finish
                 // The wav file must ship in a Files folder beside the executable.
                 string pathSoundFile = string.Format(@"{0}\Files\aplause.wav", assemblyPrefix);
 
-                DbXmlExecutor.Execute("PlayAplause", InsertSessionDone, pathSoundFile);
+                DbXmlExecutor.Execute(Xml.Functions.PlayAplause, InsertSessionDone, pathSoundFile);
             }
         }
 
@@ -64,7 +64,7 @@ namespace NetSpk.ConfigurationWizard.Finish
                 m_aplausePlayed = false;
 
                 // m_sessionId is 0 if InsertSessionDone never parsed an id.
-                DbXmlExecutor.Execute("StopAplause", delegate(DbXmlTask task)
+                DbXmlExecutor.Execute(Xml.Functions.StopAplause, delegate(DbXmlTask task)
                 {
                     DbMain.Save( false ,
                         false  ,

@@ -80,7 +80,7 @@ namespace NetSpk.ConfigurationWizard.Playlist
 			// The row is read back from the task variable that the "InsertGenPlayListRootDir"
 			// script fills; if it is absent, nothing is flagged or saved and NotGenerated keeps
 			// its value.
-			DbXmlDataRow newRoot = task.GetVar("NewDirectoryRow", true) as DbXmlDataRow;
+			DbXmlDataRow newRoot = task.GetVar(Xml.Functions.VariableNewDirectoryRow, true) as DbXmlDataRow;
 
 			if (newRoot != null)
 			{
@@ -146,7 +146,7 @@ namespace NetSpk.ConfigurationWizard.Playlist
 													NSPK_SEST_GEN_DIRS.pName.ColumnName,
 													(newSrcName) =>
 													{
-														DbXmlExecutor.Execute("InsertGenPlayListRootDir",
+														DbXmlExecutor.Execute(Xml.Functions.InsertGenPlayListRootDir,
 																			   new DbXmlTaskDone(OnGeneratedViewCreated),
 																			   new object[] { newSrcName, m_playlistDataContext.Directory });
 													}

@@ -250,7 +250,7 @@ namespace NetSpk.ConfigurationWizard.Radio
         {
             base.Init();
             // Asynchronous. Radios show up when GetRadiosDone runs.
-            DbXmlExecutor.Execute("GetRadios", new DbXmlTaskDone(GetRadiosDone));
+            DbXmlExecutor.Execute(Xml.Functions.GetRadios, new DbXmlTaskDone(GetRadiosDone));
         }
 
         /// <summary>
@@ -307,7 +307,7 @@ namespace NetSpk.ConfigurationWizard.Radio
                 NET_MEDIA_RADIO.Key_Name.ColumnName,
                 (string newSrcName) =>
                 {
-                    DbXmlExecutor.Execute("InsertRadio", new DbXmlTaskDone(InsertRadioDone), new object[] { newSrcName, url });
+                    DbXmlExecutor.Execute(Xml.Functions.InsertRadio, new DbXmlTaskDone(InsertRadioDone), new object[] { newSrcName, url });
                 });
 
         }
@@ -396,7 +396,7 @@ namespace NetSpk.ConfigurationWizard.Radio
                 DbXmlArray deleteRadioIdArray = new DbXmlArray();
                 var selectedRadio = this.m_radiosDataContext.SelectedRadio;
                 deleteRadioIdArray.Add(selectedRadio.RadioEntity.Id);
-                DbXmlExecutor.Execute("DeleteNetSpkRadiosArray", new DbXmlTaskDone(DeleteRadioDone), deleteRadioIdArray);
+                DbXmlExecutor.Execute(Xml.Functions.DeleteNetSpkRadiosArray, new DbXmlTaskDone(DeleteRadioDone), deleteRadioIdArray);
             }
         }
         #endregion
@@ -492,7 +492,7 @@ namespace NetSpk.ConfigurationWizard.Radio
                 var radio_row_item = row.Item as RadioDataContextItem;
                 DbXmlArray deleteRadioIdArray = new DbXmlArray();
                 deleteRadioIdArray.Add(radio_row_item.RadioEntity.Id);
-                DbXmlExecutor.Execute("DeleteNetSpkRadiosArray", new DbXmlTaskDone(DeleteRadioDone), deleteRadioIdArray);
+                DbXmlExecutor.Execute(Xml.Functions.DeleteNetSpkRadiosArray, new DbXmlTaskDone(DeleteRadioDone), deleteRadioIdArray);
             }
         }
 
@@ -528,7 +528,7 @@ namespace NetSpk.ConfigurationWizard.Radio
                                     select radio;
             foreach (var radio in selectedRadios)
             {
-                DbXmlExecutor.Execute("InsertRadio", new DbXmlTaskDone(InsertRadioDone), new object[] { radio.Name, radio.Url });
+                DbXmlExecutor.Execute(Xml.Functions.InsertRadio, new DbXmlTaskDone(InsertRadioDone), new object[] { radio.Name, radio.Url });
             }
             
             

@@ -51,7 +51,7 @@ namespace NetSpk.ConfigurationWizard.Speakers
             base.Init();
 
             // Loads asynchronously; the list is filled when GetSpeakersDone runs.
-            DbXmlExecutor.Execute("GetSpeakers", GetSpeakersDone);
+            DbXmlExecutor.Execute(Xml.Functions.GetSpeakers, GetSpeakersDone);
         }
 
         public void Localize()
@@ -72,7 +72,7 @@ namespace NetSpk.ConfigurationWizard.Speakers
         {
             if(task != null)
             {
-                DbXmlDataRow speakers = task.GetVar("speakers") as DbXmlDataRow;
+                DbXmlDataRow speakers = task.GetVar(Xml.Functions.VariableSpeakers) as DbXmlDataRow;
 
                 if (speakers != null)
                 {

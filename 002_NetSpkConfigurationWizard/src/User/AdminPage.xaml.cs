@@ -87,7 +87,7 @@ namespace NetSpk.ConfigurationWizard.User
       }
 
       // The password is stored only after the confirmation check succeeds.
-      Wrapper.DbXmlExecutor.Execute("ChangeAdminPassword", null, new object[] { GetPassword() });
+      Wrapper.DbXmlExecutor.Execute(Xml.Functions.ChangeAdminPassword, null, new object[] { GetPassword() });
     }
     #endregion
   }
